@@ -10,3 +10,7 @@ public class Enums  {
     public enum DriveType { Acc, Arrows, Wheel }
 	
 }
+
+public enum ToogleStatus { @lock, idle, selected }
+
+public enum stringFormatLang { English, Russian }

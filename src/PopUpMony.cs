@@ -18,7 +18,7 @@ public class PopUpMony : MonoBehaviour {
 	void Start () {
 		do_.onClick.AddListener (delegate() {
 			SoundController.Instance.Play ("click", false);
-			// Only the close button sets timeScale back to 1, so the ad path leaves it as it was.
+			// The close button sets timeScale back to 1 itself; on Yes, ShowUnityAd does it after the ad.
 			ShowUnityAd.inst.ShowAd(tempName, rewardType.mony);
 			StatObj.SetActive(false);
 		});

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CarWheel : MonoBehaviour {
+
+	public CarController car;
+
+	public GameObject wheelModel;
+}
