@@ -124,7 +124,7 @@ public class Pointer : MonoBehaviour
 	public void DestroyER(GameObject target)
 	{
 		var temp = ActualObjectlist.FirstOrDefault(el => el.CoinObject == target);
-		if (target == null)
+		if (target == null || temp == null)
 		{
 			return;
 		}

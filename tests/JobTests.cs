@@ -143,7 +143,11 @@ public class JobTests : Game
 		string output = Run("hit coin(Clone)");
 		Assert.Contains("sound: coin", output);
 		Assert.InRange(GlobalObserver.inst.Cash, 10, 19);
-		Assert.InRange(Object.FindObjectsOfType<CashTrigger>().Length, 1, 2);
+		int coins = Object.FindObjectsOfType<CashTrigger>().Length;
+		Assert.InRange(coins, 1, 2);
+		// A coin that is not on the list, as one reported twice in a frame, changes nothing.
+		Pointer.inst.DestroyER(new GameObject("coin(Clone)"));
+		Assert.Equal(coins, Object.FindObjectsOfType<CashTrigger>().Length);
 	}
 
 	[Fact]
