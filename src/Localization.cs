@@ -10,7 +10,7 @@ public class Localization
     /// </summary>
     public Localization()
     {
-        Dictionary<string, StrFormat> LocalizationDict = new Dictionary<string, StrFormat>();
+        LocalizationDict = new Dictionary<string, StrFormat>();
         LocalizationDict.Add("ShowAdDesc", new StrFormat
         {
             EngBody = "Open new element for viewing ads?",
@@ -67,7 +67,6 @@ public class Localization
             EngBody = "Shake!!!",
             RuBody = "Потряси!!!"
         });
-        this.LocalizationDict = LocalizationDict;
     }
 
 
