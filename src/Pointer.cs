@@ -43,7 +43,7 @@ public class Pointer : MonoBehaviour
 
 					ActualGameObject = element.CoinObject;
 				}
-				if (dist(carTransform.transform.position, element.CoinObject.transform.position, ActualGameObject.transform.position))
+				if (isCloser(carTransform.position, element.CoinObject.transform.position, ActualGameObject.transform.position))
 				{
 					ActualGameObject = element.CoinObject;
 				}
@@ -52,11 +52,11 @@ public class Pointer : MonoBehaviour
 		}
 	}
 
-	private bool dist(Vector3 playerPos, Vector3 coinPos, Vector3 actualCoinPos)
+	private bool isCloser(Vector3 playerPos, Vector3 coinPos, Vector3 actualCoinPos)
 	{
-		var distActual = Vector3.Distance(playerPos, coinPos);
-		var distCoin = Vector3.Distance(playerPos, actualCoinPos);
-		return distActual < distCoin;
+		var distCoin = Vector3.Distance(playerPos, coinPos);
+		var distActual = Vector3.Distance(playerPos, actualCoinPos);
+		return distCoin < distActual;
 	}
 
 	// Use this for initialization
@@ -74,7 +74,7 @@ public class Pointer : MonoBehaviour
 		{
 			return;
 		}
-		var temp = ActualObjectlist.FirstOrDefault(el => el.ActualPoints == tempobj);;
+		var temp = ActualObjectlist.FirstOrDefault(el => el.ActualPoints == tempobj);
 		if(temp != null)
 		temp.isInst = true;
 		var coin = Instantiate(CoinPrefab);
@@ -87,11 +87,11 @@ public class Pointer : MonoBehaviour
 	private GameObject GetrandomObject()
 	{
 		List<pointer> tempList = new List<pointer>();
-		foreach (var VARIABLE in ActualObjectlist
+		foreach (var point in ActualObjectlist
 			.Where(ao => ao.ActualPoints != null &&
 			             ao.isInst == false))
 		{
-			tempList.Add(VARIABLE);
+			tempList.Add(point);
 		}
 		// Returns nothing while two or fewer points are free, so at least two points always stay
 		// empty.
@@ -108,11 +108,11 @@ public class Pointer : MonoBehaviour
 	private List<pointer> GetPointList()
 	{
 		List<pointer> tempList = new List<pointer>();
-		foreach (var VARIABLE in ActualObjectlist
+		foreach (var point in ActualObjectlist
 			.Where(ao => ao.CoinObject != null &&
 			             ao.isInst == true))
 		{
-			tempList.Add(VARIABLE);
+			tempList.Add(point);
 		}
 		return tempList;
 	}
