@@ -433,21 +433,6 @@ public class MainController : MonoBehaviour {
 		}
 	}
 
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
 	/// <summary>
 	/// The cabin view hides the car body and the follow camera and uses fast follow; the outside
 	/// view undoes each step.
