@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>One test for each job in shared/JOBS.md.</summary>
+/// <summary>One test for each thing the game lets a player do.</summary>
 public class JobTests : Game
 {
 	[Fact]
